@@ -1,0 +1,11 @@
+namespace PBOX.TargetPoolArg.Core.Models
+{
+    interface ICheckModel
+    {
+        bool IsChecked
+        {
+            get;
+            set;
+        }
+    }
+}

@@ -1,0 +1,32 @@
+namespace PBOX.TargetPoolArg.Properties
+{
+    using System.CodeDom.Compiler;
+    using System.Configuration;
+    using System.Runtime.CompilerServices;
+
+    [CompilerGenerated, GeneratedCode("Microsoft.VisualStudio.Editors.SettingsDesigner.SettingsSingleFileGenerator", "14.0.0.0")]
+    internal sealed class Settings : ApplicationSettingsBase
+    {
+        private static Settings defaultInstance;
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        static Settings()
+        {
+            defaultInstance = (Settings) ApplicationSettingsBase.Synchronized(new Settings());
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public Settings()
+        {
+        }
+
+        public static Settings Default
+        {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get
+            {
+                return defaultInstance;
+            }
+        }
+    }
+}
