@@ -81,7 +81,7 @@ namespace PBOX.TargetPoolArg
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static TDes ToModel<TSrc, TDes>(this TSrc source)
         {
-            return AutoMapper.Mapper.Map<TSrc, TDes>(source);
+            return AutoMapping.Mapper.Map<TSrc, TDes>(source);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -90,7 +90,7 @@ namespace PBOX.TargetPoolArg
             List<TDes> objA = new List<TDes>();
             foreach (TSrc local in source)
             {
-                objA.Add(AutoMapper.Mapper.Map<TSrc, TDes>(local));
+                objA.Add(AutoMapping.Mapper.Map<TSrc, TDes>(local));
             }
             return objA;
         }

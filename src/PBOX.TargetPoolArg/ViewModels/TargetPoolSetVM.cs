@@ -3,7 +3,6 @@ using HSUF.Framework.Core.Page;
 using HSUF.Framework.Models;
 using HSUF.Framework.Models.LocalStorage;
 using HSUCF.WPF.Controls;
-using HSUCF.WPF.Controls.Models;
 using HSUCF.WPF.Core;
 using HSUF.Wpf.Core.Threading;
 using System;
@@ -834,7 +833,7 @@ namespace PBOX.TargetPoolArg.ViewModels
         /// </summary>
         private void RefreshData(char accountLevel, string accountNo, char targetType, char ptControlKind)
         {
-            this._Context.CmdManger.F368016_Command.Execute(new F368016_Request
+            _Context.CmdManger.F368016_Command.Execute(new F368016_Request
             {
                 MenuId = MenuId,
                 BranchNo = HsufContext.CurrOpeartor.OperatorBranch

@@ -33,7 +33,7 @@ namespace PBOX.TargetPoolArg.Common.Converters
         {
             if (dictEntry == null || dictEntry == string.Empty) return "";
             if (subEntry == null || subEntry == string.Empty) return "";
-            var result= HsufContext.UfcDic.GetSysDictionaryByDictEntry(dictEntry, subEntry);
+            var result= HsufContext.UfcDic.GetSysDictionaryByDictEntry(dictEntry).FirstOrDefault(d => d.SubEntry == subEntry);
             return result!=null?result.DictPrompt:subEntry;
         }
 

@@ -4,9 +4,9 @@ using PBOX.TargetPoolArg.Sdk.Model;
 
 namespace PBOX.TargetPoolArg.Core.AutoMap
 {
-    public class AccountLevelTypeResolver: ValueResolver<F368016_Info, AccountLevelType>
+    public class AccountLevelTypeResolver: IValueResolver<F368016_Info, TargetPoolInfo, AccountLevelType>
     {
-        protected override AccountLevelType ResolveCore(F368016_Info source)
+        public AccountLevelType Resolve(F368016_Info source, TargetPoolInfo destination, AccountLevelType destMember, ResolutionContext context)
         {
             return Converter(source.AccountLevel.ToString());
         }

@@ -8,9 +8,9 @@ using PBOX.TargetPoolArg.Sdk.Model;
 
 namespace PBOX.TargetPoolArg.Core.AutoMap
 {
-    public class AssetTypeDetailResolver: ValueResolver<F368016_Info, IList<TargetPoolAssetSubInfo>>
+    public class AssetTypeDetailResolver: IValueResolver<F368016_Info, TargetPoolInfo, IList<TargetPoolAssetSubInfo>>
     {
-        protected override IList<TargetPoolAssetSubInfo> ResolveCore(F368016_Info source)
+        public IList<TargetPoolAssetSubInfo> Resolve(F368016_Info source, TargetPoolInfo destination, IList<TargetPoolAssetSubInfo> destMember, ResolutionContext context)
         {
             var targetPoolAssetSubInfoList = new List<TargetPoolAssetSubInfo>();
 
@@ -54,7 +54,7 @@ namespace PBOX.TargetPoolArg.Core.AutoMap
                 }
                 catch (Exception e)
                 {
-                    UcfContext.LogError(e?.Message,nameof(ResolveCore));
+                    UcfContext.LogError(e?.Message,nameof(Resolve));
                 }
             }
 

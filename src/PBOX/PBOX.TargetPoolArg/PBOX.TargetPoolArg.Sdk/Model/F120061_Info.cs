@@ -1,4 +1,3 @@
-using PBOX.Domain.Entities;
 using HSUF.Wpf.Core;
 using HSUCF.WPF.Core;
 using System.Linq.Expressions;

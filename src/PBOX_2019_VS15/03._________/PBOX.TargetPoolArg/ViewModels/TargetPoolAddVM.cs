@@ -15,7 +15,6 @@ using HSUF.Framework.Models.LocalStorage;
 using HSUF.Framework.Core.Plugin;
 using HSUF.Framework.Models;
 using PBOX.Domain.Models;
-using PBOX.TargetPoolArg.Core.AutoMapper;
 using PBOX.TargetPoolArg.Sdk.Model;
 using PBOX.TargetPoolArg.Sdk.Request;
 

@@ -6,9 +6,9 @@ using PBOX.TargetPoolArg.Sdk.Model;
 
 namespace PBOX.TargetPoolArg.Core.AutoMap
 {
-    public class ControlTypeResolver : ValueResolver<F368016_Info, ControlType>
+    public class ControlTypeResolver : IValueResolver<F368016_Info, TargetPoolInfo, ControlType>
     {
-        protected override ControlType ResolveCore(F368016_Info source)
+        public ControlType Resolve(F368016_Info source, TargetPoolInfo destination, ControlType destMember, ResolutionContext context)
         {
             return Converter(source.PtcontrolKind.ToString());
         }

@@ -2,13 +2,15 @@ using System.Linq;
 
 using AutoMapper;
 
+using PBOX.TargetPoolArg.Models;
+
 using PBOX.TargetPoolArg.Sdk.Model;
 
 namespace PBOX.TargetPoolArg.Core.AutoMap
 {
-    public class EnStockCodeResolver : ValueResolver<F368016_Info, string>
+    public class EnStockCodeResolver : IValueResolver<F368016_Info, TargetPoolInfo, string>
     {
-        protected override string ResolveCore(F368016_Info source)
+        public string Resolve(F368016_Info source, TargetPoolInfo destination, string destMember, ResolutionContext context)
         {
             try
             {

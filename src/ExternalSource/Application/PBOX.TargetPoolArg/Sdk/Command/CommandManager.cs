@@ -15,6 +15,15 @@ namespace PBOX.TargetPoolArg.Sdk.Command
     public class CommandManager
     {
         /// <summary>
+        /// 菜单编号
+        /// </summary>
+        public int MenuId
+        {
+            get { return _Context._.MenuId; }
+            set { _Context._.MenuId = value; }
+        }
+
+        /// <summary>
         /// 查询定向池产品列表
         /// </summary>
         public IWorkCommand<F360515_Request, ObservableCollection<F360515_Info>> F360515_Command
