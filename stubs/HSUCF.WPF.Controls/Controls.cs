@@ -161,7 +161,7 @@ namespace HSUCF.WPF.Controls
     }
 
     /// <summary>
-    /// 分页条：上一页、下一页，页码改变时执行 PageIndexChangedCommand
+    /// 分页条：上一页、下一页；页码改变（翻页或绑定改变）时执行 PageIndexChangedCommand
     /// </summary>
     public class HsPagination : StackPanel
     {
@@ -169,7 +169,7 @@ namespace HSUCF.WPF.Controls
         public static readonly DependencyProperty PageSizeProperty = Register(nameof(PageSize), typeof(int));
         public static readonly DependencyProperty MaxPageCountProperty = Register(nameof(MaxPageCount), typeof(int));
         public static readonly DependencyProperty PageIndexProperty = DependencyProperty.Register(nameof(PageIndex), typeof(int), typeof(HsPagination),
-            new FrameworkPropertyMetadata(0, FrameworkPropertyMetadataOptions.BindsTwoWayByDefault, (d, e) => ((HsPagination)d).ShowPage()));
+            new FrameworkPropertyMetadata(0, FrameworkPropertyMetadataOptions.BindsTwoWayByDefault, (d, e) => ((HsPagination)d).PageChanged()));
         public static readonly DependencyProperty PageIndexChangedCommandProperty =
             DependencyProperty.Register(nameof(PageIndexChangedCommand), typeof(ICommand), typeof(HsPagination));
 
@@ -226,9 +226,14 @@ namespace HSUCF.WPF.Controls
                 var index = PageIndex + step;
                 if (index < 1 || index > MaxPageCount) return;
                 PageIndex = index;
-                PageIndexChangedCommand?.Execute(index);
             };
             return button;
+        }
+
+        private void PageChanged()
+        {
+            ShowPage();
+            PageIndexChangedCommand?.Execute(PageIndex);
         }
 
         private void ShowPage()
