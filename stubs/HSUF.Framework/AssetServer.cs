@@ -35,8 +35,6 @@ namespace HSUF.Framework
             ["4"] = new[] { "120061", "branch_no", "branch_name" }
         };
 
-        private static readonly object Sync = new object();
-
         private static List<Dictionary<string, object>> Pools
         {
             get { return Seed.Tables["368016"]; }
@@ -47,28 +45,31 @@ namespace HSUF.Framework
         /// </summary>
         public static byte[] Call(int functionNo, byte[] buffer)
         {
-            var request = Rows(buffer).FirstOrDefault() ?? new Dictionary<string, object>();
-            lock (Sync)
+            var request = Rows(buffer)[0];
+            switch (functionNo)
             {
-                switch (functionNo)
-                {
-                    case 368016:
-                        return Pack(Filter(Pools, request)
-                            .Where(s => Text(request["action_in"]) != "1" || new[] { "1", "5" }.Contains(Text(s["pool_status"])))
-                            .Select(s => s.Where(f => f.Key != "codes").Append(new KeyValuePair<string, object>("ptacctallowcode_clob", Pack((List<Dictionary<string, object>>)s["codes"]))).ToDictionary(f => f.Key, f => f.Value)));
-                    case 368017:
-                        return Pack(new[] { new Dictionary<string, object> { ["targetpool_id"] = SyncPool(request) } });
-                    case 368018:
-                        ReviewPools(request);
-                        return Pack(new Dictionary<string, object>[0]);
-                    default:
-                        if (!Seed.Tables.TryGetValue(functionNo.ToString(), out var table))
-                        {
-                            throw new InvalidOperationException("功能号[" + functionNo + "]不存在。");
-                        }
-                        return Pack(Filter(table, request));
-                }
+                case 368016:
+                    return Pack(Filter(Pools, request)
+                        .Where(s => Text(request["action_in"]) != "1" || new[] { "1", "5" }.Contains(Text(s["pool_status"])))
+                        .Select(PoolRow));
+                case 368017:
+                    return Pack(new[] { new Dictionary<string, object> { ["targetpool_id"] = SyncPool(request) } });
+                case 368018:
+                    ReviewPools(request);
+                    return Pack(new Dictionary<string, object>[0]);
+                default:
+                    return Pack(Filter(Seed.Tables[functionNo.ToString()], request));
             }
+        }
+
+        /// <summary>
+        /// 标的池应答行：代码放在 ptacctallowcode_clob
+        /// </summary>
+        private static Dictionary<string, object> PoolRow(Dictionary<string, object> pool)
+        {
+            var row = pool.Where(s => s.Key != "codes").ToDictionary(s => s.Key, s => s.Value);
+            row["ptacctallowcode_clob"] = Pack((List<Dictionary<string, object>>)pool["codes"]);
+            return row;
         }
 
         /// <summary>

@@ -169,18 +169,16 @@ namespace HSUF.Framework.Core.Page
 namespace HSUF.Wpf.Core.Application
 {
     /// <summary>
-    /// 宿主服务注册
+    /// 宿主服务
     /// </summary>
     public static class AppRuntime
     {
-        private static readonly Dictionary<Type, object> instances = new Dictionary<Type, object>
-        {
-            [typeof(IStockInfoService)] = new HSUF.Framework.SeedStockInfoService()
-        };
-
+        /// <summary>
+        /// 取宿主服务：本模块只取证券信息服务
+        /// </summary>
         public static T GetInstance<T>()
         {
-            return (T)instances[typeof(T)];
+            return (T)(object)new HSUF.Framework.SeedStockInfoService();
         }
     }
 }
