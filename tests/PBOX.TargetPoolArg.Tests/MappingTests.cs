@@ -34,12 +34,14 @@ namespace PBOX.TargetPoolArg.Tests
         public void PoolRowsMapToTargetPoolInfo()
         {
             var rows = new[] { Pool('0', '1', "", "600000", "600519"), Pool('1', '0', "+0a,+1b,IF,TF,6a,7b,8c,cu, ,x"), Pool('2', '1', ""), Pool('3', '0', "0T"), Pool('4', '2', "") };
+            rows[4].PtAcctAllowCodeList = null;
 
             var infos = _Context.ToModels<F368016_Info, TargetPoolInfo>(rows);
 
             Assert.Equal(new[] { AccountLevelType.TradeUnit, AccountLevelType.InvestAccount, AccountLevelType.Product, AccountLevelType.ProductGroup, AccountLevelType.Company }, infos.Select(s => s.AccountLevel));
             Assert.Equal(new[] { ControlType.CodeType, ControlType.AssetType, ControlType.CodeType, ControlType.AssetType, ControlType.Unkown }, infos.Select(s => s.PtControlKind));
             Assert.Equal("600000,600519", infos[0].EnStockCode);
+            Assert.Equal("", infos[4].EnStockCode);
             Assert.Equal(new[] { "600000", "600519" }, infos[0].AllowStockCodeList.Select(s => s.StockCode));
             Assert.Equal('1', infos[0].AllowStockCodeList[0].PoolCodeStatus);
             Assert.Equal("0,1,3,4,6,7,8,5", string.Join(",", infos[1].AssetTypeDetail.Select(s => s.AssetType)));
