@@ -164,12 +164,12 @@ namespace PBOX.TargetPoolArg.Tests
 
             var result = Run(_Context.CmdManger.F368017_Command, new F368017_Request
             {
-                ActionIn = 5, VerifyStatus = '1', MenuId = MenuId, ValidFlag = '0', AccountLevel = '0', BranchNo = 2, TargetpoolId = 1, AccountNo = "T002"
+                ActionIn = 5, VerifyStatus = '1', MenuId = MenuId, ValidFlag = '0', AccountLevel = '0', BranchNo = 1, TargetpoolId = 1, AccountNo = "T002"
             });
 
             var copy = Pool(result.Result.TargetPoolId);
             Assert.NotEqual(1, copy.TargetpoolId);
-            Assert.Equal((source.TargetpoolName, "T002", "稳健二号交易单元", 2, '1'), (copy.TargetpoolName, copy.AccountNo, copy.AccountName, copy.BranchNo, copy.PoolStatus));
+            Assert.Equal((source.TargetpoolName, "T002", "稳健二号交易单元", 1, '1'), (copy.TargetpoolName, copy.AccountNo, copy.AccountName, copy.BranchNo, copy.PoolStatus));
             Assert.Equal(source.EnStockCodeInfo, copy.EnStockCodeInfo);
             Assert.Equal('0', Pool(1).PoolStatus);
         }
