@@ -75,6 +75,10 @@ namespace HSUCF.WPF.Controls
 
     public class HsTextBox : TextBox
     {
+        /// <summary>
+        /// 是否必填
+        /// </summary>
+        public bool IsRequired { get; set; }
     }
 
     /// <summary>
@@ -101,6 +105,11 @@ namespace HSUCF.WPF.Controls
                 new PropertyMetadata(null, (d, e) => ((HsComboBox)d).UseCheckBoxes()));
 
         private string pickPath;
+
+        /// <summary>
+        /// 是否必填
+        /// </summary>
+        public bool IsRequired { get; set; }
 
         public ICommand SelectionChangedCommand
         {

@@ -1,7 +1,13 @@
 // 替身（stand-in）：PBOX 宿主的插件基类与窗口基类。宿主给插件设置 MenuId；没有行为库可用，所以加载后执行 DataContext 的 LoadedCommand。
+// 窗体在 IsStartValidation 为真时检查必填控件（IsRequired），把结果写入 HasErrors，空的控件标红。
+using System.Collections.Generic;
+using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
+using System.Windows.Controls.Primitives;
 using System.Windows.Input;
+using System.Windows.Media;
+using HSUCF.WPF.Controls;
 using HSUCF.WPF.Core;
 
 namespace HSUF.Framework.Core.Plugin
@@ -11,9 +17,64 @@ namespace HSUF.Framework.Core.Plugin
     /// </summary>
     public class UfcWindow : Window
     {
+        public static readonly DependencyProperty IsStartValidationProperty = DependencyProperty.Register(nameof(IsStartValidation), typeof(bool), typeof(UfcWindow),
+            new PropertyMetadata(false, (d, e) => ((UfcWindow)d).Validate()));
+        public static readonly DependencyProperty HasErrorsProperty = DependencyProperty.Register(nameof(HasErrors), typeof(bool), typeof(UfcWindow),
+            new FrameworkPropertyMetadata(false, FrameworkPropertyMetadataOptions.BindsTwoWayByDefault));
+
         public UfcWindow()
         {
             Loaded += (s, e) => ExecuteLoadedCommand(DataContext);
+            RoutedEventHandler changed = (s, e) => { if (IsStartValidation) Validate(); };
+            AddHandler(Selector.SelectionChangedEvent, changed, true);
+            AddHandler(TextBoxBase.TextChangedEvent, changed, true);
+            AddHandler(ToggleButton.CheckedEvent, changed, true);
+            AddHandler(ToggleButton.UncheckedEvent, changed, true);
+        }
+
+        /// <summary>
+        /// 是否开始检查必填控件
+        /// </summary>
+        public bool IsStartValidation
+        {
+            get { return (bool)GetValue(IsStartValidationProperty); }
+            set { SetValue(IsStartValidationProperty, value); }
+        }
+
+        /// <summary>
+        /// 是否有必填控件为空
+        /// </summary>
+        public bool HasErrors
+        {
+            get { return (bool)GetValue(HasErrorsProperty); }
+            set { SetValue(HasErrorsProperty, value); }
+        }
+
+        /// <summary>
+        /// 检查必填控件：检查中时空的标红，结束检查时清除标记
+        /// </summary>
+        private void Validate()
+        {
+            var hasErrors = false;
+            foreach (var control in RequiredControls(this))
+            {
+                var isEmpty = IsStartValidation && (control is HsTextBox textBox
+                    ? string.IsNullOrWhiteSpace(textBox.Text)
+                    : ((HsComboBox)control).SelectedItem == null && (((HsComboBox)control).SelectedItems?.Count ?? 0) == 0);
+                if (isEmpty) control.BorderBrush = Brushes.Red;
+                else control.ClearValue(BorderBrushProperty);
+                hasErrors |= isEmpty;
+            }
+            HasErrors = hasErrors;
+        }
+
+        private static IEnumerable<Control> RequiredControls(DependencyObject parent)
+        {
+            foreach (var child in LogicalTreeHelper.GetChildren(parent).OfType<DependencyObject>())
+            {
+                if (child is HsTextBox textBox && textBox.IsRequired || child is HsComboBox comboBox && comboBox.IsRequired) yield return (Control)child;
+                foreach (var control in RequiredControls(child)) yield return control;
+            }
         }
 
         /// <summary>
