@@ -51,16 +51,16 @@ namespace HSUF.Framework.Core.Plugin
         }
 
         /// <summary>
-        /// 检查必填控件：检查中时空的标红，结束检查时清除标记
+        /// 检查必填控件（收集勾选的下拉框看勾选项，其余看选中项或文本）：检查中时空的标红，结束检查时清除标记
         /// </summary>
         private void Validate()
         {
             var hasErrors = false;
             foreach (var control in RequiredControls(this))
             {
-                var isEmpty = IsStartValidation && (control is HsTextBox textBox
-                    ? string.IsNullOrWhiteSpace(textBox.Text)
-                    : ((HsComboBox)control).SelectedItem == null && (((HsComboBox)control).SelectedItems?.Count ?? 0) == 0);
+                var comboBox = control as HsComboBox;
+                var isEmpty = IsStartValidation && (comboBox == null ? string.IsNullOrWhiteSpace(((HsTextBox)control).Text)
+                    : comboBox.SelectedItems != null ? comboBox.SelectedItems.Count == 0 : comboBox.SelectedItem == null);
                 if (isEmpty) control.BorderBrush = Brushes.Red;
                 else control.ClearValue(BorderBrushProperty);
                 hasErrors |= isEmpty;
