@@ -52,35 +52,11 @@ namespace HSUCF.WPF.Core
     /// <summary>
     /// 无参命令
     /// </summary>
-    public class RelayCommand : ICommand
+    public class RelayCommand : RelayCommand<object>
     {
-        private readonly Action execute;
-        private readonly Func<bool> canExecute;
-
-        public RelayCommand(Action execute) : this(execute, null)
+        public RelayCommand(Action execute, Func<bool> canExecute = null)
+            : base(o => execute(), canExecute == null ? (Predicate<object>)null : o => canExecute())
         {
-        }
-
-        public RelayCommand(Action execute, Func<bool> canExecute)
-        {
-            this.execute = execute;
-            this.canExecute = canExecute;
-        }
-
-        public event EventHandler CanExecuteChanged
-        {
-            add { System.Windows.Input.CommandManager.RequerySuggested += value; }
-            remove { System.Windows.Input.CommandManager.RequerySuggested -= value; }
-        }
-
-        public bool CanExecute(object parameter)
-        {
-            return canExecute == null || canExecute();
-        }
-
-        public void Execute(object parameter)
-        {
-            execute();
         }
     }
 
