@@ -135,8 +135,10 @@ namespace HSUCF.WPF.Controls
         protected override void OnItemsSourceChanged(IEnumerable oldValue, IEnumerable newValue)
         {
             base.OnItemsSourceChanged(oldValue, newValue);
+            var picks = SelectedItems?.Cast<object>().ToArray();
             SelectedItems?.Clear();
             ShowPicks();
+            if (picks?.Length > 0) RaiseEvent(new SelectionChangedEventArgs(SelectionChangedEvent, picks, new object[0]));
         }
 
         private void UseCheckBoxes()
