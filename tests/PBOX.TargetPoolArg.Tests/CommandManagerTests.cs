@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
+using HSUCF.Communication;
 using HSUF.Framework;
 using HSUF.Wpf.Core.Threading;
 using PBOX.TargetPoolArg;
@@ -85,6 +86,11 @@ namespace PBOX.TargetPoolArg.Tests
             Assert.Equal(new[] { "I001", "I002" }, _Context.ToModels<F360530_Info, HSUF.Framework.Models.NameValue>(investAccounts).Select(s => s.Value));
             Assert.Equal(("G001", "权益产品组"), (groups.Single().ProdGroupNo, groups.Single().ProdGroupName));
             Assert.Equal(new[] { "上海分公司", "深圳分公司" }, _Context.ToModels<F120061_Info, HSUF.Framework.Models.NameValue>(branches).Select(s => s.Name));
+
+            var packer = new T2Packer();
+            new F120061_Request { ProdAccount = "P001", CompanyCode = "C01" }.InitParams(packer);
+            var sent = new T2UnPacker(packer.PackerBuffer);
+            Assert.Equal(("P001", "C01"), (sent.GetStr("prod_account"), sent.GetStr("company_code")));
         }
 
         [Fact]

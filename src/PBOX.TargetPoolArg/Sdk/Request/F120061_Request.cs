@@ -91,6 +91,8 @@ namespace PBOX.TargetPoolArg.Sdk.Request
             packer.AddField("menu_id", TAG.T2_I, 10, 0, this.MenuId);
             packer.AddField("branch_no", TAG.T2_I, 10, 0, this.BranchNo);
             packer.AddField("audit_action", TAG.T2_C, 1, this.AuditAction);
+            packer.AddField("prod_account", (sbyte)'S', 18, this.ProdAccount);
+            packer.AddField("company_code", (sbyte)'S', 24, this.CompanyCode);
             packer.AddField("action_in", TAG.T2_I, 10, 0, this.ActionIn);
         }
 
