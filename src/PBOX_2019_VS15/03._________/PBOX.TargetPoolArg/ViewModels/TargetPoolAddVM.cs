@@ -1019,6 +1019,7 @@ namespace PBOX.TargetPoolArg.ViewModels
                                  }else
                                  {
                                      UcfContext.LogError("Index="+iSendCount.ToString()+" ;"+rr.CustErrorMessage);
+                                     HsMessageBox.Show(rr.CustErrorMessage);
                                  }
                              });
                              iSendCount++;
@@ -1459,6 +1460,7 @@ namespace PBOX.TargetPoolArg.ViewModels
                     EditState = true;
                     IsOverWork = false;
                 }
+                IsPoolLoading = false;
             }
 
 
