@@ -1505,8 +1505,8 @@ namespace PBOX.TargetPoolArg.ViewModels
 
                     //根据表格显示的数据进行导出
                     List<UfcDictionaryItem>[] TempValues = new List<UfcDictionaryItem>[2] {
-                    HsufContext.UfcDic.GetSysDictionaryByDictEntry("1206","!"),
-                    HsufContext.UfcDic.GetSysDictionaryByDictEntry("37028","!")
+                    HsufContext.UfcDic.GetSysDictionaryByDictEntry("1206", _Context.DICT_FILTER_STR),
+                    HsufContext.UfcDic.GetSysDictionaryByDictEntry("37028", _Context.DICT_FILTER_STR)
                      };
                     GValues = TempValues;
 
@@ -1542,7 +1542,7 @@ namespace PBOX.TargetPoolArg.ViewModels
             {
                 DictList_37044 = new ObservableCollection<CheckDictItem>();
                 //读取相关字典
-                var TempList_37044 = HsufContext.UfcDic.GetSysDictionaryByDictEntry("37044","!", "6", "7", "8");
+                var TempList_37044 = HsufContext.UfcDic.GetSysDictionaryByDictEntry("37044", _Context.DICT_FILTER_STR, "6", "7", "8");
                 //先添加到列表
                 foreach (var item in TempList_37044)
                 {
@@ -1556,7 +1556,7 @@ namespace PBOX.TargetPoolArg.ViewModels
             {
                 DictList_37052 = new List<CheckDictItem>();
                 //读取相关字典
-                var TempList_37052 = HsufContext.UfcDic.GetSysDictionaryByDictEntry("37052","!");
+                var TempList_37052 = HsufContext.UfcDic.GetSysDictionaryByDictEntry("37052", _Context.DICT_FILTER_STR);
                 //先添加到列表
                 foreach (var item in TempList_37052)
                 {
@@ -1885,7 +1885,7 @@ namespace PBOX.TargetPoolArg.ViewModels
             //策略类别
             if (TargetPoolTypeList == null)
             {
-                TargetPoolTypeList = HsufContext.UfcDic.GetSysDictionaryByDictEntry("37053","!");
+                TargetPoolTypeList = HsufContext.UfcDic.GetSysDictionaryByDictEntry("37053", _Context.DICT_FILTER_STR);
             }
             //交易单元\产品\公司 选择            
             if (TargetPoolLevelList == null)
@@ -1898,7 +1898,7 @@ namespace PBOX.TargetPoolArg.ViewModels
             //管控科目
             if (ControlKindList == null)
             {
-                var dictList = HsufContext.UfcDic.GetSysDictionaryByDictEntry("37054","!");
+                var dictList = HsufContext.UfcDic.GetSysDictionaryByDictEntry("37054", _Context.DICT_FILTER_STR);
                 ControlKindList = dictList.Where(x => "0" == x.SubEntry || "1" == x.SubEntry).ToList();
 
             }

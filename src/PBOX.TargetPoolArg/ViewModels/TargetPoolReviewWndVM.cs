@@ -172,9 +172,9 @@ namespace PBOX.TargetPoolArg.ViewModels
         private void Loaded()
         {
             //查询标的池类别下拉框集合
-            TargetPoolTypeList = HsufContext.UfcDic.GetLightSysDictionaryByDictEntry("37053", "!".Split(','));
+            TargetPoolTypeList = HsufContext.UfcDic.GetLightSysDictionaryByDictEntry("37053", _Context.DICT_FILTER_STR.Split(','));
             //查询账户层次下拉框集合
-            TargetPoolLevelList = HsufContext.UfcDic.GetLightSysDictionaryByDictEntry("37018", "!".Split(','));
+            TargetPoolLevelList = HsufContext.UfcDic.GetLightSysDictionaryByDictEntry("37018", _Context.DICT_FILTER_STR.Split(','));
             TargetPoolType = TargetPoolTypeList?.SingleOrDefault(s => s.Value == TargetPoolInfo?.TargetPoolType.ToString());
             TargetPoolLevel = TargetPoolLevelList?.SingleOrDefault(s => s.Value == (TargetPoolInfo == null ? null : _Context.ToModel<AccountLevelType, string>(TargetPoolInfo.AccountLevel)));
             InitAccountList();

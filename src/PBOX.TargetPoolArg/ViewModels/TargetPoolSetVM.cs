@@ -953,7 +953,7 @@ namespace PBOX.TargetPoolArg.ViewModels
             //目标池查询类型初始化
             if (TargetPoolTypeSearchList==null)
             {
-                var exclude = new[] { "!" };
+                var exclude = new[] { _Context.DICT_FILTER_STR };
                 var list = HsufContext.UfcDic.GetSysDictionaryByDictEntry("37053", exclude); 
                 list.Insert(0, new UfcDictionaryItem() { DictEntry = "37053", DictPrompt = "全部", SubEntry = "!" });
                 TargetPoolTypeSearchList = list;
