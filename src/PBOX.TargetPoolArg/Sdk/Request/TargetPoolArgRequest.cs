@@ -46,11 +46,11 @@ namespace PBOX.TargetPoolArg.Sdk.Request
         /// <param name="packer">组包器</param>
         public void InitParams(IT2Packer packer)
         {
-            packer.AddField("menu_id", (sbyte)'I', 10, 0, MenuId);
-            packer.AddField("audit_action", (sbyte)'C', 1, AuditAction);
-            packer.AddField("asset_prop", (sbyte)'C', 1, AssetProp);
+            packer.AddField("menu_id", TAG.T2_I, 10, 0, MenuId);
+            packer.AddField("audit_action", TAG.T2_C, 1, AuditAction);
+            packer.AddField("asset_prop", TAG.T2_C, 1, AssetProp);
             packer.AddField("trade_unit", (sbyte)'S', 18, TradeUnit);
-            packer.AddField("branch_no", (sbyte)'I', 10, 0, BranchNo);
+            packer.AddField("branch_no", TAG.T2_I, 10, 0, BranchNo);
         }
 
         /// <summary>
@@ -113,9 +113,9 @@ namespace PBOX.TargetPoolArg.Sdk.Request
         /// <param name="packer">组包器</param>
         public void InitParams(IT2Packer packer)
         {
-            packer.AddField("menu_id", (sbyte)'I', 10, 0, MenuId);
-            packer.AddField("branch_no", (sbyte)'I', 10, 0, BranchNo);
-            packer.AddField("audit_action", (sbyte)'C', 1, AuditAction);
+            packer.AddField("menu_id", TAG.T2_I, 10, 0, MenuId);
+            packer.AddField("branch_no", TAG.T2_I, 10, 0, BranchNo);
+            packer.AddField("audit_action", TAG.T2_C, 1, AuditAction);
             packer.AddField("prod_account", (sbyte)'S', 18, ProdAccount);
             packer.AddField("company_code", (sbyte)'S', 24, CompanyCode);
         }
@@ -185,11 +185,11 @@ namespace PBOX.TargetPoolArg.Sdk.Request
         /// <param name="packer">组包器</param>
         public void InitParams(IT2Packer packer)
         {
-            packer.AddField("menu_id", (sbyte)'I', 10, 0, MenuId);
-            packer.AddField("branch_no", (sbyte)'I', 10, 0, BranchNo);
-            packer.AddField("audit_action", (sbyte)'C', 1, AuditAction);
-            packer.AddField("action_in", (sbyte)'I', 10, 0, ActionIn);
-            packer.AddField("asset_prop", (sbyte)'C', 1, AssetProp);
+            packer.AddField("menu_id", TAG.T2_I, 10, 0, MenuId);
+            packer.AddField("branch_no", TAG.T2_I, 10, 0, BranchNo);
+            packer.AddField("audit_action", TAG.T2_C, 1, AuditAction);
+            packer.AddField("action_in", TAG.T2_I, 10, 0, ActionIn);
+            packer.AddField("asset_prop", TAG.T2_C, 1, AssetProp);
             packer.AddField("ptinvest_account", (sbyte)'S', 18, PtinvestAccount);
         }
 
@@ -264,13 +264,13 @@ namespace PBOX.TargetPoolArg.Sdk.Request
         /// <param name="packer">组包器</param>
         public void InitParams(IT2Packer packer)
         {
-            packer.AddField("menu_id", (sbyte)'I', 10, 0, MenuId);
-            packer.AddField("audit_action", (sbyte)'C', 1, AuditAction);
+            packer.AddField("menu_id", TAG.T2_I, 10, 0, MenuId);
+            packer.AddField("audit_action", TAG.T2_C, 1, AuditAction);
             packer.AddField("prodgroup_no", (sbyte)'S', 18, ProdgroupNo);
             packer.AddField("prodgroup_name", (sbyte)'S', 64, ProdgroupName);
             packer.AddField("prod_account", (sbyte)'S', 18, ProdAccount);
-            packer.AddField("branch_no", (sbyte)'I', 10, 0, BranchNo);
-            packer.AddField("action_in", (sbyte)'I', 10, 0, ActionIn);
+            packer.AddField("branch_no", TAG.T2_I, 10, 0, BranchNo);
+            packer.AddField("action_in", TAG.T2_I, 10, 0, ActionIn);
         }
 
         /// <summary>
@@ -330,10 +330,10 @@ namespace PBOX.TargetPoolArg.Sdk.Request
         /// <param name="packer">组包器</param>
         public void InitParams(IT2Packer packer)
         {
-            packer.AddField("menu_id", (sbyte)'I', MenuId);
-            packer.AddField("branch_no", (sbyte)'I', BranchNo);
-            packer.AddField("audit_action", (sbyte)'C', AuditAction);
-            packer.AddField("action_in", (sbyte)'I', ActionIn);
+            packer.AddField("menu_id", TAG.T2_I, MenuId);
+            packer.AddField("branch_no", TAG.T2_I, BranchNo);
+            packer.AddField("audit_action", TAG.T2_C, AuditAction);
+            packer.AddField("action_in", TAG.T2_I, ActionIn);
         }
 
         /// <summary>
