@@ -87,12 +87,12 @@ namespace PBOX.TargetPoolArg
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static IList<TDes> ToModels<TSrc, TDes>(this IEnumerable<TSrc> source)
         {
-            List<TDes> objA = new List<TDes>();
-            foreach (TSrc local in source)
+            List<TDes> models = new List<TDes>();
+            foreach (TSrc item in source)
             {
-                objA.Add(AutoMapping.Mapper.Map<TSrc, TDes>(local));
+                models.Add(AutoMapping.Mapper.Map<TSrc, TDes>(item));
             }
-            return objA;
+            return models;
         }
 
         public class @_

@@ -42,8 +42,7 @@ namespace PBOX.TargetPoolArg.Properties
             {
                 if (resourceMan == null)
                 {
-                    ResourceManager manager = new ResourceManager("PBOX.TargetPoolArg.Properties.Resources", typeof(Resources).Assembly);
-                    resourceMan = manager;
+                    resourceMan = new ResourceManager("PBOX.TargetPoolArg.Properties.Resources", typeof(Resources).Assembly);
                 }
                 return resourceMan;
             }

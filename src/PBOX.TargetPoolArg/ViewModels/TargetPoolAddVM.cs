@@ -1504,11 +1504,10 @@ namespace PBOX.TargetPoolArg.ViewModels
                     EditState = false;
 
                     //根据表格显示的数据进行导出
-                    List<UfcDictionaryItem>[] TempValues = new List<UfcDictionaryItem>[2] {
+                    GValues = new List<UfcDictionaryItem>[2] {
                     HsufContext.UfcDic.GetSysDictionaryByDictEntry("1206", _Context.DICT_FILTER_STR),
                     HsufContext.UfcDic.GetSysDictionaryByDictEntry("37028", _Context.DICT_FILTER_STR)
                      };
-                    GValues = TempValues;
 
                     PoolLoadContent = "导出中……";
                     ExcelHelper dg = new ExcelHelper(dialog.FileName);

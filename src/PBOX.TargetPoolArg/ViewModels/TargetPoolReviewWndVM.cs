@@ -259,7 +259,7 @@ namespace PBOX.TargetPoolArg.ViewModels
 
         public ICommand PassCommand => new RelayCommand(() =>
         {
-            Verify(0);
+            Verify(F368018_Request.ActionInType.Pass);
         }, () => IsCallback);
 
         #endregion
@@ -267,21 +267,21 @@ namespace PBOX.TargetPoolArg.ViewModels
 
         public ICommand TurnDownCommand => new RelayCommand(() =>
         {
-            Verify(1);
+            Verify(F368018_Request.ActionInType.TurnDown);
         }, () => IsCallback);
 
         #endregion
         /// <summary>
         /// 标的池审核方法
         /// </summary>
-        private void Verify(int actionIn)
+        private void Verify(F368018_Request.ActionInType actionIn)
         {
             IsStartValidation = true;
             if (HasErrors) return;
             IsCallback = false;
             _Context.CmdManger.F368018_Command.Execute(new F368018_Request
             {
-                ActionIn = (F368018_Request.ActionInType)actionIn,
+                ActionIn = actionIn,
                 BranchNo = TargetPoolInfo.BranchNo,
                 MenuId = _Context.MenuId,
                 TargetpoolId = TargetPoolInfo.TargetPoolId,
