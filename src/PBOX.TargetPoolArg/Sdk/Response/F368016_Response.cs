@@ -7,22 +7,22 @@ using PBOX.TargetPoolArg.Sdk.Model;
 namespace PBOX.TargetPoolArg.Sdk.Response
 {
     /// <summary>
-    /// 储蓄罐配置查询
+    /// 标的池配置查询
     /// </summary>
     public class F368016_Response : IResponse
     {
         private ObservableCollection<F368016_Info> _F368016_InfoList;
         /// <summary>
         /// 功能号：368016
-        /// 名称：储蓄罐资产配置查询 [支持历史] [API]
-        /// 描述：对储蓄罐资产配置进行资产配置信息查询
+        /// 名称：标的池资产配置查询 [支持历史] [API]
+        /// 描述：对标的池资产配置进行资产配置信息查询
         /// </summary>
         public F368016_Response()
         {
             F368016_InfoList = new ObservableCollection<F368016_Info>();
         }
         /// <summary>
-        /// 储蓄罐资产配置查询结构体
+        /// 标的池资产配置查询结构体
         /// </summary>
         public ObservableCollection<F368016_Info> F368016_InfoList
         {
@@ -48,14 +48,14 @@ namespace PBOX.TargetPoolArg.Sdk.Response
 			info.BranchNo=unpacker.GetInt("branch_no");//托管机构
 			info.BuildDateTime=unpacker.GetStr("build_datetime");//创建日期时间
 			info.BuildOperatorName=unpacker.GetStr("build_operator_name");//创建人
-			info.EnPtassetType=unpacker.GetStr("en_ptasset_type");//储蓄罐资产类型
+			info.EnPtassetType=unpacker.GetStr("en_ptasset_type");//标的池资产类型
 			info.EndDate=unpacker.GetInt("end_date");//到期日期
-			info.PoolStatus=unpacker.GetChar("pool_status");//储蓄罐状态
-			info.EnPtassetTypeDetail=unpacker.GetStr("en_ptasset_type_detail");//储蓄罐资产类型明细
+			info.PoolStatus=unpacker.GetChar("pool_status");//标的池状态
+			info.EnPtassetTypeDetail=unpacker.GetStr("en_ptasset_type_detail");//标的池资产类型明细
 			info.PtcontrolKind=unpacker.GetChar("ptcontrol_kind");//管控类型
-			info.TargetpoolId=unpacker.GetInt("targetpool_id");//储蓄罐编码
-			info.TargetpoolName=unpacker.GetStr("targetpool_name");//储蓄罐名称
-			info.TargetpoolType=unpacker.GetChar("targetpool_type");//储蓄罐类型
+			info.TargetpoolId=unpacker.GetInt("targetpool_id");//标的池编码
+			info.TargetpoolName=unpacker.GetStr("targetpool_name");//标的池名称
+			info.TargetpoolType=unpacker.GetChar("targetpool_type");//标的池类型
             info.CharConfig = unpacker.GetChar("char_config");//配置标志
            
             info.PtAcctAllowCodeList = new List<F368016_Info.StockCodeInfo>();

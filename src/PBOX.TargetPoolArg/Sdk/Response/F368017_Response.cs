@@ -5,22 +5,22 @@ using PBOX.TargetPoolArg.Sdk.Model;
 namespace PBOX.TargetPoolArg.Sdk.Response
 {
     /// <summary>
-    /// 储蓄罐查询附加信息
+    /// 标的池查询附加信息
     /// </summary>
     public class F368017_Response : IResponse
     {
         private F368017_Info _F368017_Info;
         /// <summary>
         /// 功能号：368017
-        /// 名称：储蓄罐查询附加信息[非历史][API]
-        /// 描述：储蓄罐查询附加信息
+        /// 名称：标的池查询附加信息[非历史][API]
+        /// 描述：标的池查询附加信息
         /// </summary>
         public F368017_Response()
         {
             F368017_Info = new F368017_Info();
         }
         /// <summary>
-        /// 储蓄罐查询附加信息结构体
+        /// 标的池查询附加信息结构体
         /// </summary>
         public F368017_Info F368017_Info
         {
@@ -39,7 +39,7 @@ namespace PBOX.TargetPoolArg.Sdk.Response
         public void Parser(IT2UnPacker unpacker)
         {
             F368017_Info info = new F368017_Info();
-			info.TargetPoolId=unpacker.GetInt("targetpool_id");//储蓄罐编码
+			info.TargetPoolId=unpacker.GetInt("targetpool_id");//标的池编码
 			
             F368017_Info = info;
         }

@@ -5,15 +5,15 @@ using PBOX.TargetPoolArg.Sdk.Model;
 namespace PBOX.TargetPoolArg.Sdk.Response
 {
     /// <summary>
-    /// 储蓄罐资产配置新增、修改
+    /// 标的池资产配置新增、修改
     /// </summary>
     public class F368018_Response:IResponse
     {
         private F368018_Info _F368018_Info;
         /// <summary>
         /// 功能号：368018
-        /// 名称：储蓄罐资产配置新增、修改 [支持历史] [API]
-        /// 描述：对储蓄罐资产配置进行资产配置信息新增/修改
+        /// 名称：标的池资产配置新增、修改 [支持历史] [API]
+        /// 描述：对标的池资产配置进行资产配置信息新增/修改
         /// </summary>
         public F368018_Info F368018_Info
         {
