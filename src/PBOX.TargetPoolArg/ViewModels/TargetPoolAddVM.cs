@@ -1386,8 +1386,8 @@ namespace PBOX.TargetPoolArg.ViewModels
                             var find360218_Info = F360218_InfoList.FirstOrDefault(x => TempCode == x.StockCodeReset);
                             if (find360218_Info != null)
                             {
-                                var find360211_Info = F112028_DataList.FirstOrDefault(x => TempCode == x.StockCodeReset);
-                                if (find360211_Info == null)
+                                var find112028_Info = F112028_DataList.FirstOrDefault(x => TempCode == x.StockCodeReset);
+                                if (find112028_Info == null)
                                 {
                                     find360218_Info.PoolCodeStatus = '1';
                                     find360218_Info.UpdateFlag = 0;
