@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
+using System.Text.Json;
 using HSUCF.Communication;
 using HSUF.Framework;
 using HSUF.Wpf.Core.Threading;
@@ -225,6 +226,16 @@ namespace PBOX.TargetPoolArg.Tests
             Assert.False(result.IsError);
             Assert.All(ids, id => Assert.Equal('0', Pool(id).PoolStatus));
             Assert.DoesNotContain(Pools(1), s => ids.Contains(s.TargetpoolId));
+        }
+
+        [Fact]
+        public void RequestsAreLoggedAsJson()
+        {
+            var add = new F368017_Request { MenuId = MenuId, AuditAction = '1', TargetpoolName = "日志", TargetpoolType = '1', PtcontrolKind = '1', AccountLevel = '0', PoolStatus = '1', ValidFlag = '0', VerifyStatus = '1' };
+            var review = new F368018_Request { MenuId = MenuId, AuditAction = '1', ActionIn = F368018_Request.ActionInType.Pass, TargetpoolId = 7 };
+
+            Assert.Equal("日志", JsonDocument.Parse(add.ToString()).RootElement.GetProperty("TargetpoolName").GetString());
+            Assert.Equal("7", JsonDocument.Parse(review.ToString()).RootElement.GetProperty("TargetpoolId").GetString());
         }
 
         [Fact]

@@ -92,10 +92,10 @@ namespace PBOX.TargetPoolArg.Sdk.Request
 
             sbuilder.Append("{");
             sbuilder.Append("\"MenuId\":" + "\"" + this.MenuId + "\"");
-            sbuilder.Append("\"AuditAction\":\"" + this.AuditAction.ToString() + "\"");
-            sbuilder.Append("\"BranchNo\":" + "\"" + this.BranchNo + "\"");
-            sbuilder.Append("\"ConfigNo\":" + "\"" + this.ConfigNo + "\"");
-            sbuilder.Append("\"MainBranchNo\":" + "\"" + this.MainBranchNo + "\"");
+            sbuilder.Append(",\"AuditAction\":\"" + this.AuditAction.ToString() + "\"");
+            sbuilder.Append(",\"BranchNo\":" + "\"" + this.BranchNo + "\"");
+            sbuilder.Append(",\"ConfigNo\":" + "\"" + this.ConfigNo + "\"");
+            sbuilder.Append(",\"MainBranchNo\":" + "\"" + this.MainBranchNo + "\"");
             sbuilder.Append("}");
             return sbuilder.ToString();
         }

@@ -102,8 +102,8 @@ namespace PBOX.TargetPoolArg.Sdk.Request
 
             sbuilder.Append("{");
             sbuilder.Append("\"MenuId\":" + "\"" + this.MenuId + "\"");
-            sbuilder.Append("\"BranchNo\":" + "\"" + this.BranchNo + "\"");
-            sbuilder.Append("\"AuditAction\":\"" + this.AuditAction.ToString() + "\"");
+            sbuilder.Append(",\"BranchNo\":" + "\"" + this.BranchNo + "\"");
+            sbuilder.Append(",\"AuditAction\":\"" + this.AuditAction.ToString() + "\"");
             sbuilder.Append("}");
             return sbuilder.ToString();
         }

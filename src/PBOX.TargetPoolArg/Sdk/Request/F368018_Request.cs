@@ -167,10 +167,10 @@ namespace PBOX.TargetPoolArg.Sdk.Request
 
             builder.Append("{");
             builder.Append(@"""MenuId"":""" + MenuId + @"""");
-            builder.Append(@"""BranchNo"":""" + BranchNo + @"""");
-            builder.Append(@"""AuditAction"":""" + AuditAction + @"""");
-            builder.Append(@"""ActionIn"":""" + ActionIn + @"""");
-            builder.Append(@"""TargetpoolId"":""" + TargetpoolId + @"""");
+            builder.Append(@",""BranchNo"":""" + BranchNo + @"""");
+            builder.Append(@",""AuditAction"":""" + AuditAction + @"""");
+            builder.Append(@",""ActionIn"":""" + ActionIn + @"""");
+            builder.Append(@",""TargetpoolId"":""" + TargetpoolId + @"""");
             builder.Append("}");
             return builder.ToString();
         }

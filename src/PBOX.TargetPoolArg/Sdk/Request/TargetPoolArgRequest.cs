@@ -62,10 +62,10 @@ namespace PBOX.TargetPoolArg.Sdk.Request
             StringBuilder sbJson = new StringBuilder();
             sbJson.Append("{");
             sbJson.Append("\"MenuId\":\"" + MenuId + "\"");
-            sbJson.Append("\"AuditAction\":\"" + AuditAction.ToString() + "\"");
-            sbJson.Append("\"AssetProp\":\"" + AssetProp.ToString() + "\"");
-            sbJson.Append("\"TradeUnit\":\"" + TradeUnit + "\"");
-            sbJson.Append("\"BranchNo\":\"" + BranchNo + "\"");
+            sbJson.Append(",\"AuditAction\":\"" + AuditAction.ToString() + "\"");
+            sbJson.Append(",\"AssetProp\":\"" + AssetProp.ToString() + "\"");
+            sbJson.Append(",\"TradeUnit\":\"" + TradeUnit + "\"");
+            sbJson.Append(",\"BranchNo\":\"" + BranchNo + "\"");
             sbJson.Append("}");
 
             return sbJson.ToString();
@@ -129,10 +129,10 @@ namespace PBOX.TargetPoolArg.Sdk.Request
             StringBuilder sbJson = new StringBuilder();
             sbJson.Append("{");
             sbJson.Append("\"MenuId\":\"" + MenuId + "\"");
-            sbJson.Append("\"BranchNo\":\"" + BranchNo + "\"");
-            sbJson.Append("\"AuditAction\":\"" + AuditAction.ToString() + "\"");
-            sbJson.Append("\"ProdAccount\":\"" + ProdAccount + "\"");
-            sbJson.Append("\"CompanyCode\":\"" + CompanyCode + "\"");
+            sbJson.Append(",\"BranchNo\":\"" + BranchNo + "\"");
+            sbJson.Append(",\"AuditAction\":\"" + AuditAction.ToString() + "\"");
+            sbJson.Append(",\"ProdAccount\":\"" + ProdAccount + "\"");
+            sbJson.Append(",\"CompanyCode\":\"" + CompanyCode + "\"");
             sbJson.Append("}");
 
             return sbJson.ToString();
@@ -202,11 +202,11 @@ namespace PBOX.TargetPoolArg.Sdk.Request
             StringBuilder sbJson = new StringBuilder();
             sbJson.Append("{");
             sbJson.Append("\"MenuId\":\"" + MenuId + "\"");
-            sbJson.Append("\"BranchNo\":\"" + BranchNo + "\"");
-            sbJson.Append("\"AuditAction\":\"" + AuditAction.ToString() + "\"");
-            sbJson.Append("\"ActionIn\":\"" + ActionIn + "\"");
-            sbJson.Append("\"AssetProp\":\"" + AssetProp.ToString() + "\"");
-            sbJson.Append("\"PtinvestAccount\":\"" + PtinvestAccount + "\"");
+            sbJson.Append(",\"BranchNo\":\"" + BranchNo + "\"");
+            sbJson.Append(",\"AuditAction\":\"" + AuditAction.ToString() + "\"");
+            sbJson.Append(",\"ActionIn\":\"" + ActionIn + "\"");
+            sbJson.Append(",\"AssetProp\":\"" + AssetProp.ToString() + "\"");
+            sbJson.Append(",\"PtinvestAccount\":\"" + PtinvestAccount + "\"");
             sbJson.Append("}");
 
             return sbJson.ToString();
@@ -282,12 +282,12 @@ namespace PBOX.TargetPoolArg.Sdk.Request
             StringBuilder sbJson = new StringBuilder();
             sbJson.Append("{");
             sbJson.Append("\"MenuId\":\"" + MenuId + "\"");
-            sbJson.Append("\"AuditAction\":\"" + AuditAction.ToString() + "\"");
-            sbJson.Append("\"ProdgroupNo\":\"" + ProdgroupNo + "\"");
-            sbJson.Append("\"ProdgroupName\":\"" + ProdgroupName + "\"");
-            sbJson.Append("\"ProdAccount\":\"" + ProdAccount + "\"");
-            sbJson.Append("\"BranchNo\":\"" + BranchNo + "\"");
-            sbJson.Append("\"ActionIn\":\"" + ActionIn + "\"");
+            sbJson.Append(",\"AuditAction\":\"" + AuditAction.ToString() + "\"");
+            sbJson.Append(",\"ProdgroupNo\":\"" + ProdgroupNo + "\"");
+            sbJson.Append(",\"ProdgroupName\":\"" + ProdgroupName + "\"");
+            sbJson.Append(",\"ProdAccount\":\"" + ProdAccount + "\"");
+            sbJson.Append(",\"BranchNo\":\"" + BranchNo + "\"");
+            sbJson.Append(",\"ActionIn\":\"" + ActionIn + "\"");
             sbJson.Append("}");
 
             return sbJson.ToString();
@@ -345,9 +345,9 @@ namespace PBOX.TargetPoolArg.Sdk.Request
             StringBuilder sbJson = new StringBuilder();
             sbJson.Append("{");
             sbJson.Append("\"MenuId\":\"" + MenuId + "\"");
-            sbJson.Append("\"BranchNo\":\"" + BranchNo + "\"");
-            sbJson.Append("\"AuditAction\":\"" + AuditAction.ToString() + "\"");
-            sbJson.Append("\"ActionIn\":\"" + ActionIn + "\"");
+            sbJson.Append(",\"BranchNo\":\"" + BranchNo + "\"");
+            sbJson.Append(",\"AuditAction\":\"" + AuditAction.ToString() + "\"");
+            sbJson.Append(",\"ActionIn\":\"" + ActionIn + "\"");
             sbJson.Append("}");
 
             return sbJson.ToString();
