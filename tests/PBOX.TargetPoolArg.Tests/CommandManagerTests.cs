@@ -84,6 +84,8 @@ namespace PBOX.TargetPoolArg.Tests
             Assert.Equal(new[] { "T001", "T002", "T003" }, tradeUnits.Select(s => s.TradeUnit));
             Assert.Equal(('0', "B"), (tradeUnits[2].PtunitStatus, tradeUnits[2].AssetProp));
             Assert.Equal(new[] { ("P003", '1') }, products.Select(s => (s.ProdCode, s.ProductStatus)));
+            products[0].ChoseItems.Add(new choseItem { ChoseName = "P003" });
+            Assert.Single(products[0].ChoseItems);
             Assert.Equal(new[] { "I001", "I002" }, _Context.ToModels<F360530_Info, HSUF.Framework.Models.NameValue>(investAccounts).Select(s => s.Value));
             Assert.Equal(("G001", "权益产品组"), (groups.Single().ProdGroupNo, groups.Single().ProdGroupName));
             Assert.Equal(new[] { "上海分公司", "深圳分公司" }, _Context.ToModels<F120061_Info, HSUF.Framework.Models.NameValue>(branches).Select(s => s.Name));

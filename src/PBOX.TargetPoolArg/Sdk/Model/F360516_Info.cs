@@ -274,7 +274,7 @@ namespace PBOX.TargetPoolArg.Sdk.Model
                 }
                 else
                 {
-                    return new ObservableCollection<choseItem>();
+                    return chose_items = new ObservableCollection<choseItem>();
                 }
             }
             set
