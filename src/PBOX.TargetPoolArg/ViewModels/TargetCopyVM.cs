@@ -210,6 +210,7 @@ namespace PBOX.TargetPoolArg.ViewModels
 
             SourceLable = "源" + TargetPoolLevelItem.Name + "：";
             TargetLable = "目标" + TargetPoolLevelItem.Name + "：";
+            SourceProdList = TargetProdList = _SourceProdList = new ObservableCollection<AcctInfo>();
 
             switch (TargetPoolLevelItem.Value)
             {
