@@ -309,7 +309,7 @@ namespace PBOX.TargetPoolArg.ViewModels
             {
                 int i = -1;
                 int.TryParse(value, out i);
-                var item = TargetPoolReviewList.FirstOrDefault(p => p.TargetPoolId == i);
+                var item = TargetPoolReviewList?.FirstOrDefault(p => p.TargetPoolId == i);
                 (CurrentPlugin as TargetPoolReviewView).dataGrid.SelectedItem = item;
             }
         }
