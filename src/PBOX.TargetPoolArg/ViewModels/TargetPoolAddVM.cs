@@ -994,6 +994,7 @@ namespace PBOX.TargetPoolArg.ViewModels
                              {
                                  FVerifyStatus = '0';
                              }
+                             int iIndex = iSendCount;
                              _Context.CmdManger.F368017_Command.Execute(new F368017_Request
                              {
                                  MenuId = CurMenuId,
@@ -1018,7 +1019,7 @@ namespace PBOX.TargetPoolArg.ViewModels
                                      }
                                  }else
                                  {
-                                     UcfContext.LogError("Index="+iSendCount.ToString()+" ;"+rr.CustErrorMessage);
+                                     UcfContext.LogError("Index="+iIndex.ToString()+" ;"+rr.CustErrorMessage);
                                      HsMessageBox.Show(rr.CustErrorMessage);
                                  }
                              });
@@ -1378,7 +1379,7 @@ namespace PBOX.TargetPoolArg.ViewModels
                         try
                         {
                             string TempCode = dt.Rows[i]["证券代码"].ToString().Trim();
-                            if (TempCode == "" && TempCode.Length != 6)
+                            if (TempCode == "" || TempCode.Length != 6)
                             {
                                 continue;
                             }
